@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Rotation : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        gameObject.transform.Rotate(new Vector3(0f, 0f, 5f));
+        iTween.RotateTo(gameObject, iTween.Hash("z", -15000f, "speed", 20f,"easeType",
+                             iTween.EaseType.linear));               
+    }
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
