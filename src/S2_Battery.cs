@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
-using tk2dRuntime.TileMap;
 
 public class s2_Battery : MonoBehaviour
 {

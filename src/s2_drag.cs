@@ -114,7 +114,8 @@ public class s2_drag : MonoBehaviour
                                 SoundManager.instance.PlayEffect(SoundManager.instance.arrayRandomSounds[UnityEngine.Random.Range(0, SoundManager.instance.arrayRandomSounds.Length)]);
                                 GameObject.Find("arrw1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
                                 gameObject.transform.localPosition = new Vector3(2.33f, 0.52f);
-                                GameObject.Find("s2_Battery").GetComponent<s2_Battery>().driverRotate(gameObject);
+                                if (this is screw_drag) GameObject.Find("s2_Battery").GetComponent<s2_Battery>().driverRotateAgain(gameObject);
+                                else GameObject.Find("s2_Battery").GetComponent<s2_Battery>().driverRotate(gameObject);
                                 GameManager.Instance.towel = false;
 
                             }
@@ -138,7 +139,8 @@ public class s2_drag : MonoBehaviour
                                 SoundManager.instance.PlayEffect(SoundManager.instance.arrayRandomSounds[UnityEngine.Random.Range(0, SoundManager.instance.arrayRandomSounds.Length)]);
                                 GameObject.Find("arrw2").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
                                 gameObject.transform.localPosition = new Vector3(-2.75f, 0.49f);
-                                GameObject.Find("s2_Battery").GetComponent<s2_Battery>().driverRotate(gameObject);
+                                if (this is screw_drag) GameObject.Find("s2_Battery").GetComponent<s2_Battery>().driverRotateAgain(gameObject);
+                                else GameObject.Find("s2_Battery").GetComponent<s2_Battery>().driverRotate(gameObject);
 
                             }
                         }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using DG.Tweening;
 [RequireComponent(typeof(BoxCollider))]
 public class s4_drag : MonoBehaviour
