@@ -27,3 +27,33 @@ public class MenuTests
         Assert.Equal(1, asked);
     }
 }
+
+public class SelectionTests
+{
+    [Fact]
+    public void LaptopIsChosenAndTabletOpensOnlyOnceTheLaptopIsDone()
+    {
+        NewScene();
+        PlayerPrefs.DeleteAll();
+        GameObject selection = Obj("s6_Selection");
+        selection.AddComponent<s6_Selection>();
+        GameObject laptop = Button("laptop", -2, 0, selection, "laptop");
+        GameObject tablet = Button("tablet", 2, 0, selection, "tablet");
+        Run(0.1f);
+
+        Tap(tablet);
+        Assert.Equal(-1, asked);
+        Tap(laptop);
+        Assert.Equal(2, asked);
+        Assert.Equal(1, GameManager.Instance.selectionCheck);
+
+        NewScene();
+        PlayerPrefs.SetInt("LEVEL_1_LOCKED", 1);
+        selection = Obj("s6_Selection");
+        selection.AddComponent<s6_Selection>();
+        tablet = Button("tablet", 2, 0, selection, "tablet");
+        Tap(tablet);
+        Assert.Equal(2, asked);
+        Assert.Equal(2, GameManager.Instance.selectionCheck);
+    }
+}
