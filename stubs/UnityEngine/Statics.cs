@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum ScreenOrientation { Portrait, LandscapeLeft }
 
-    public enum KeyCode { None, Escape, Space }
+    public enum KeyCode { Escape, Space }
 
     public static class Screen
     {
