@@ -68,18 +68,17 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
 
         internal bool Contains(float x, float y)
         {
-            Vector3 c = transform.position + center;
+            Vector3 c = transform.position;
             return System.Math.Abs(x - c.x) <= size.x / 2 && System.Math.Abs(y - c.y) <= size.y / 2;
         }
 
         internal bool Overlaps(BoxCollider other)
         {
-            Vector3 a = transform.position + center, b = other.transform.position + other.center;
+            Vector3 a = transform.position, b = other.transform.position;
             return System.Math.Abs(a.x - b.x) <= (size.x + other.size.x) / 2 && System.Math.Abs(a.y - b.y) <= (size.y + other.size.y) / 2;
         }
     }

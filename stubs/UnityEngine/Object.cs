@@ -46,7 +46,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         public string tag = "Untagged";
         public Transform transform { get; private set; }
-        public bool activeSelf { get; private set; } = true;
+        bool activeSelf = true;
 
         public GameObject(string name)
         {
