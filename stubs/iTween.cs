@@ -1,5 +1,6 @@
 // Stand-in for iTween: MoveTo, RotateTo and ScaleTo as a component on the tweened object, moving it
-// over frame time with its ease, delay and loop, then sending its oncomplete message. Not iTween.
+// over frame time with its ease, delay and loop, sending its oncomplete message at the end of each cycle and
+// waiting its delay again before the next. Not iTween.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -78,10 +79,9 @@ public class iTween : MonoBehaviour
         set(transform, back ? to + (from - to) * eased : from + (to - from) * eased);
         if (t < 1) return;
         LoopType loop = args["looptype"] is LoopType l ? l : LoopType.none;
-        elapsed = delay;
+        elapsed = 0;
         if (loop == LoopType.pingPong) back = !back;
-        if (loop != LoopType.none) return;
-        Destroy(this);
+        if (loop == LoopType.none) Destroy(this);
         if (args["oncomplete"] is string message)
             (args["oncompletetarget"] as GameObject ?? gameObject).SendMessage(message);
     }

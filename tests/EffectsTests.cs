@@ -128,14 +128,18 @@ public class EffectsTests
         Assert.Equal(6, done.calls);
 
         tw.MovesLoop("g", 2, 0, 0.5f, 0, lin, iTween.LoopType.pingPong, "Finished", t);
-        tw.RotationsLoop("h", -90, 90, 0, lin, iTween.LoopType.loop, "Finished", t);
+        tw.RotationsLoop("h", -90, 90, 0.5f, lin, iTween.LoopType.loop, "Finished", t);
         tw.ScalesLoop("i", 2, 2, 0.5f, 0, lin, iTween.LoopType.pingPong, "Finished", t);
         Run(0.25f);
         Is(new Vector3(1.5f, 0), Tr("g").position);
-        Near(-22.5f, Tr("h").eulerAngles.z);
+        Near(0, Tr("h").eulerAngles.z);
         Is(new Vector3(1.5f, 1.5f, 1), Tr("i").localScale);
-        Run(1);
-        Assert.Equal(6, done.calls);
+        Run(1.5f);
+        Assert.Equal(6 + 3 + 1 + 3, done.calls);
+        Near(-90, Tr("h").eulerAngles.z);
+        Run(0.5f);
+        Assert.Equal(13 + 1 + 0 + 1, done.calls);
+        Near(-22.5f, Tr("h").eulerAngles.z);
 
         tw.LocalPosition("a", 5, 6);
         tw.LocalRotation("b", 0, 0, 30);
