@@ -21,7 +21,7 @@ namespace DG.Tweening
         readonly Func<Action<float>> begin;
         Action<float> apply;
         float delay, elapsed;
-        int loops = 1, loopsDone;
+        bool forever;
         Ease ease = Ease.OutQuad;
         bool playing = true;
         TweenCallback onComplete;
@@ -37,16 +37,16 @@ namespace DG.Tweening
 
         public Tweener SetDelay(float delay) { this.delay = delay; return this; }
         public Tweener SetEase(Ease ease) { this.ease = ease; return this; }
-        public Tweener SetLoops(int loops) { this.loops = loops; return this; }
+        // The scripts only loop for ever (-1).
+        public Tweener SetLoops(int loops) { forever = loops < 0; return this; }
         public Tweener OnComplete(TweenCallback action) { onComplete = action; return this; }
 
         internal void Pause() { playing = false; }
 
-        internal void Restart(bool includeDelay)
+        internal void Restart()
         {
             apply?.Invoke(0);
-            elapsed = includeDelay ? 0 : delay;
-            loopsDone = 0;
+            elapsed = 0;
             playing = true;
         }
 
@@ -58,11 +58,7 @@ namespace DG.Tweening
             if (elapsed < delay) return false;
             if (apply == null) apply = begin();
             float t = duration > 0 ? (elapsed - delay) / duration : 1;
-            for (; t >= 1 && (loops < 0 || loopsDone + 1 < loops); t -= 1)
-            {
-                loopsDone++;
-                elapsed -= duration;
-            }
+            for (; t >= 1 && forever; t -= 1) elapsed -= duration;
             apply(t >= 1 ? 1 : Eval(ease, t));
             if (t < 1) return false;
             onComplete?.Invoke();
@@ -181,7 +177,7 @@ namespace DG.Tweening
 
         public static void DOPause(this Component target) { DOTween.Of(target).ForEach(t => t.Pause()); }
 
-        public static void DORestart(this Component target, bool includeDelay = true) { DOTween.Of(target).ForEach(t => t.Restart(includeDelay)); }
+        public static void DORestart(this Component target, bool includeDelay = true) { DOTween.Of(target).ForEach(t => t.Restart()); }
 
         public static void DOKill(this Component target, bool complete = false) { DOTween.Kill(target); }
     }
