@@ -16,8 +16,8 @@ public class ImageFadeOut : MonoBehaviour
     {
         if (fadeAway)
         {
-            // loop over 1 second
-            for (float i = 0; i <= 1; i += Time.deltaTime)
+            // loop over 1 second backwards
+            for (float i = 1; i >= 0; i -= Time.deltaTime)
             {
                 // set color with i as alpha
                 img.color = new Color(1, 1, 1, i);

@@ -52,7 +52,7 @@ public class EffectsTests
     }
 
     [Fact]
-    public void FadesTakeTheirSpriteFromClearToOpaqueInASecond()
+    public void FadeInOutTakesItsSpriteFromClearToOpaqueAndFadeOutBackInASecond()
     {
         NewScene();
         GameObject a = Obj("inout"), b = Obj("out");
@@ -60,11 +60,12 @@ public class EffectsTests
         a.AddComponent<ImageFadeInOut>().img = imgs[0];
         b.AddComponent<ImageFadeOut>().img = imgs[1];
         Run(1 / 60f);
-        foreach (tk2dSprite img in imgs) Assert.Equal(0, img.color.a);
+        Assert.Equal((0f, 1f), (imgs[0].color.a, imgs[1].color.a));
         Run(0.5f);
         foreach (tk2dSprite img in imgs) Near(0.5f, img.color.a);
         Run(1);
-        foreach (tk2dSprite img in imgs) Near(1, img.color.a);
+        Near(1, imgs[0].color.a);
+        Near(0, imgs[1].color.a);
     }
 
     [Fact]
