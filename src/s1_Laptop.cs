@@ -49,7 +49,7 @@ public class s1_Laptop : MonoBehaviour
     {
         GameObject.Find("btn" + num).GetComponent<tk2dButton>().enabled = false;
 
-        Destroy(GameObject.Find("btn" + num).AddComponent<ButtonEffect>());
+        Destroy(GameObject.Find("btn" + num).GetComponent<ButtonEffect>());
         iTween.Stop(GameObject.Find("btn" + num));
 
         GameObject.Find("hit" + num).GetComponent<ParticleSystem>().Play();

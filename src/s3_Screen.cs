@@ -55,7 +55,7 @@ public class s3_Screen : MonoBehaviour
 	private void tapBtn (int num)
 	{
 		GameObject.Find ("btn" + num).GetComponent<tk2dButton> ().enabled = false;
-		Destroy (GameObject.Find ("btn" + num).AddComponent<ButtonEffect> ());
+		Destroy (GameObject.Find ("btn" + num).GetComponent<ButtonEffect> ());
 		iTween.Stop (GameObject.Find ("btn" + num));
 		GameObject.Find ("btn" + num).GetComponent<SpriteRenderer> ().DOColor (new Color (1f, 1f, 1f, 0.5f), 0.7f);
 		GameObject.Find ("hit" + num).GetComponent<ParticleSystem> ().Play ();

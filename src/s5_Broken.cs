@@ -86,7 +86,7 @@ public class s5_Broken : MonoBehaviour
 		// deactivate listner to btns
         GameObject.Find("btn" + num).GetComponent<tk2dButton>().enabled = false;
 		// btn btnEffect
-        Destroy(GameObject.Find("btn" + num).AddComponent<ButtonEffect>());
+        Destroy(GameObject.Find("btn" + num).GetComponent<ButtonEffect>());
         iTween.Stop(GameObject.Find("btn" + num));
         GameObject.Find("btn" + num).GetComponent<SpriteRenderer>().DOColor(new Color(1, 1, 1, 0.5f), 0.7f);
 		// effect
