@@ -16,7 +16,7 @@ public class Eye : MonoBehaviour {
 	        Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 	        pos.z = 0;
 
-	        Vector3 posDiff = (pos - gameObject.transform.localPosition) * 1f;
+	        Vector3 posDiff = (pos - gameObject.transform.position) * 1f;
 	        posDiff = Vector3.ClampMagnitude(posDiff, 0.1f);
 
 	        Vector3 newPos = lensOriginalPlace + posDiff;
