@@ -10,7 +10,7 @@ public class s3_drag : MonoBehaviour
     private Vector3 offset;
     public Vector3 pos;
     public int sort_ord;
-    private int a = 0;
+    private int movedFlag = 0;
     private Vector3 objPos;
 
     private void Start()
@@ -65,14 +65,14 @@ public class s3_drag : MonoBehaviour
         Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         gameObject.transform.position = new Vector3(curPosition.x,curPosition.y,0);
-        if (a == 0)
+        if (movedFlag == 0)
         {
             objPos = transform.position;
-            a = 1;
+            movedFlag = 1;
 
         }
         if (objPos != transform.position)
-            a = 0;
+            movedFlag = 0;
         if (gameObject.transform.name == "item1")
         {
             if (GameManager.Instance.selectionCheck == 1)

@@ -11,7 +11,7 @@ public class s4_drag : MonoBehaviour
 
     public Vector3 pos;
     public int sort_ord;
-    int a;
+    int movedFlag;
     Vector3 objPos;
 
     void Start()

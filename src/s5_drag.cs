@@ -11,7 +11,7 @@ public class s5_drag : MonoBehaviour
 
     public Vector3 pos;
     public int sort_ord;
-    int a;
+    int movedFlag;
     Vector3 objPos;
 
     void Start()
@@ -120,14 +120,14 @@ public class s5_drag : MonoBehaviour
         Vector3 cursorPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
         Vector3 cursorPosition = Camera.main.ScreenToWorldPoint(cursorPoint) + offset;
         gameObject.transform.position = new Vector3(cursorPosition.x, cursorPosition.y, 0);
-        if (this.a == 0)
+        if (this.movedFlag == 0)
         {
             this.objPos = this.transform.position;
-            this.a = 1;
+            this.movedFlag = 1;
         }
         if (this.objPos != this.transform.position)
         {
-            this.a = 0;
+            this.movedFlag = 0;
         }
 
         if (this.gameObject.transform.name == "item1")
