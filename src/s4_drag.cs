@@ -51,8 +51,7 @@ public class s4_drag : MonoBehaviour
         if (this.gameObject.transform.tag == "parts")
         {
             this.gameObject.transform.DOPause();
-            String b = this.gameObject.transform.name + "a";
-            GameObject.Find(b).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, .5f);
+            GameObject.Find(this.gameObject.transform.name + "a").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, .5f);
             this.gameObject.GetComponent<SpriteRenderer>().sortingOrder = 60;
             GameObject.Find("col").GetComponent<BoxCollider>().enabled = true;
         }
@@ -131,8 +130,7 @@ public class s4_drag : MonoBehaviour
             this.gameObject.transform.DORestart(true);
             this.gameObject.GetComponent<SpriteRenderer>().sortingOrder = this.sort_ord;
             this.gameObject.transform.position = this.pos;
-            String b = this.gameObject.transform.name + "a";
-            GameObject.Find(b).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
+            GameObject.Find(this.gameObject.transform.name + "a").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
             GameObject.Find("col").GetComponent<BoxCollider>().enabled = false;
 
         }

@@ -75,8 +75,7 @@ public class s5_drag : MonoBehaviour
         if (this.gameObject.transform.tag == "screws")
         {
             this.gameObject.transform.DOPause();
-            String b = this.gameObject.transform.name + "a";
-            GameObject.Find(b).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, .5f);
+            GameObject.Find(this.gameObject.transform.name + "a").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, .5f);
             if (GameManager.Instance.selectionCheck == 1)
             {
                 GameObject.Find("pointer_" + s5_Broken.screwCount).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
@@ -219,8 +218,7 @@ public class s5_drag : MonoBehaviour
             this.gameObject.transform.DORestart(true);
             this.gameObject.GetComponent<SpriteRenderer>().sortingOrder = this.sort_ord;
             this.gameObject.transform.position = this.pos;
-            String b = this.gameObject.transform.name + "a";
-            GameObject.Find(b).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
+            GameObject.Find(this.gameObject.transform.name + "a").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
             if (GameManager.Instance.selectionCheck == 1)
             {
                 GameObject.Find("pointer_" + s5_Broken.screwCount).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
