@@ -19,8 +19,6 @@ public class Eye : MonoBehaviour {
 	        Vector3 posDiff = (pos - gameObject.transform.position) * 1f;
 	        posDiff = Vector3.ClampMagnitude(posDiff, 0.1f);
 
-	        Vector3 newPos = lensOriginalPlace + posDiff;
-
 	        gameObject.transform.localPosition = lensOriginalPlace + posDiff;
 
 	    
