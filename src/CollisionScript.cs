@@ -75,7 +75,6 @@ public class CollisionScript : MonoBehaviour
                 {
                     showNextScrew();
                 });
-                ;
                 GameObject.Find("screw" + GameManager.Instance.toolCount).transform.DOLocalRotate(new Vector3(0f, 0f, 1080f), 0.70f, RotateMode.LocalAxisAdd).SetEase(Ease.Linear);
             }
         }
@@ -221,7 +220,7 @@ public class CollisionScript : MonoBehaviour
                     }
                     else
                     {
-                        GameObject.Find("item3").transform.localRotation = Quaternion.Euler(0f, 0f, -90f); ;
+                        GameObject.Find("item3").transform.localRotation = Quaternion.Euler(0f, 0f, -90f);
                         GameObject.Find("item3").transform.localPosition = new Vector3(1.39f, 1.82f);
                     }
                     
@@ -272,7 +271,6 @@ public class CollisionScript : MonoBehaviour
                 {
                     reposScrewDriver();
                 });
-                ;
                 GameObject.Find("screw" + s5_Broken.screwCount + "a").transform.DOLocalRotate(new Vector3(0f, 0f, 1080f), 0.7f, RotateMode.LocalAxisAdd).SetEase(Ease.Linear);
             }
         }
