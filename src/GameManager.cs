@@ -77,12 +77,9 @@ public class GameManager
 
     public Vector3 v_LastPosition = Vector3.zero;
     public Vector3 v_CurrentPosition = Vector3.zero;
-    //task3
     public bool towel;
-    //task4
     public int toolCount;
     public bool smokeCheck;
-    //task5
     public int selectionCheck;
     private GameManager()
     {
